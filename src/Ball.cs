@@ -189,9 +189,8 @@ public partial class Ball : UnityEngine.MonoBehaviour
     {
         if (Equals(intType, 0))
         {
-            // level is never reset in the shown code, so it keeps rising across games; past 9
-            // OnGUI finds no logo and getLevelDescription returns an empty string.
-            level++;
+            // level goes on from 9 to 0, as OnGUI's logos and getLevelDescription cover 0 to 9.
+            level = (level + 1) % 10;
             pointsWhite++;
             PlaySoundObject("soundDieBlack");
             startMenuPoint();
@@ -200,7 +199,7 @@ public partial class Ball : UnityEngine.MonoBehaviour
 
         if (Equals(intType, 1))
         {
-            level++;
+            level = (level + 1) % 10;
             pointsBlack++;
             PlaySoundObject("soundDieWhite");
             startMenuPoint();
@@ -519,7 +518,7 @@ public partial class Ball : UnityEngine.MonoBehaviour
         renderer.material.color = new UnityEngine.Color(1,1,1);
         
         // In the right half on level 4, each physics step pushes direction.x 0.004 toward the left
-        // and adds 0.015 to the left-side speed factor; neither is reset in the shown code.
+        // and adds 0.015 to the left-side speed factor; NewBall restores both.
         if (level == 4)
             if (transform.position.x > 0)
         {
