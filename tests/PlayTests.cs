@@ -41,6 +41,12 @@ public class PlayTests
         for (int i = 0; i < 1000 && Score == score; i++) Play.RunLine("1 DownArrow");
     }
 
+    private static void RightScores()
+    {
+        Continue();
+        Miss();
+    }
+
     private static void LeftScores()
     {
         Continue();
@@ -136,19 +142,13 @@ public class PlayTests
         Assert.Contains("NEXT DISCRIMINATION TYPE:\nSPEED: IT'S A CHALLENGE!", Labels);
 
         // Levels go on from 9 to 0, here on a left point and in the next game on a right one.
-        for (int point = 3; point <= 7; point++)
-        {
-            Continue();
-            Miss();
-        }
+        for (int point = 3; point <= 7; point++) RightScores();
         LeftScores();
         LeftScores();
         Assert.Equal("3:7", Score);
         Assert.Contains("NEXT DISCRIMINATION TYPE:\nFAIRPLAY: IT'S THE EXCEPTION", Labels);
-        Continue();
-        Miss();
-        Continue();
-        Miss();
+        RightScores();
+        RightScores();
         Assert.Equal("3:9", Score);
         Assert.Contains("RIGHT  PLAYER HAS WON.\nLEFT PLAYER WORK HARDER!", Labels);
 
@@ -158,11 +158,8 @@ public class PlayTests
         Assert.Equal("0:0", Score);
         Assert.Equal("3:9\n", UnityEngine.GUI.labels[0]);
         Assert.Contains("...................\n0:1  (3:9)", Labels);
-        for (int point = 1; point <= 8; point++)
-        {
-            Miss();
-            Continue();
-        }
+        Miss();
+        for (int point = 2; point <= 8; point++) RightScores();
         Assert.Equal("0:8", Score);
         Assert.Contains("TYPE: FAIRPLAY: IT'S THE EXCEPTION", Labels);
     }
@@ -175,10 +172,8 @@ public class PlayTests
         Assert.Equal(2.25f, Play.paddleB.transform.localScale.y);
         ToGame();
         Miss();
-        Continue();
-        Miss();
-        Continue();
-        Miss();
+        RightScores();
+        RightScores();
         Assert.Contains("MONEY: BUY AN EXTRA!", Labels);
         Continue();
 

@@ -91,14 +91,11 @@ public static class Play
             if (point.Length == 3 && (point[0] == "click" || point[0] == "touch"))
             {
                 // A finger also works the mouse, as in Unity, so a tap is a click.
+                UnityEngine.Touch touch = new UnityEngine.Touch();
+                touch.position = new UnityEngine.Vector2(Number(point[1]), Number(point[2]));
                 UnityEngine.Input.fire1 = true;
-                UnityEngine.Input.mousePosition = new UnityEngine.Vector3(Number(point[1]), Number(point[2]), 0);
-                if (point[0] == "touch")
-                {
-                    UnityEngine.Touch touch = new UnityEngine.Touch();
-                    touch.position = new UnityEngine.Vector2(Number(point[1]), Number(point[2]));
-                    UnityEngine.Input.touches = [.. UnityEngine.Input.touches, touch];
-                }
+                UnityEngine.Input.mousePosition = new UnityEngine.Vector3(touch.position.x, touch.position.y, 0);
+                if (point[0] == "touch") UnityEngine.Input.touches = [.. UnityEngine.Input.touches, touch];
             }
             else if (Enum.TryParse(words[i], out key))
                 UnityEngine.Input.keys.Add(key);

@@ -116,7 +116,10 @@ namespace UnityEngine
         {
             List<Collider> boxes = new List<Collider>();
             foreach (GameObject o in scene)
-                if (o.GetComponent<Collider>()) boxes.Add(o.GetComponent<Collider>());
+            {
+                Collider box = o.GetComponent<Collider>();
+                if (box) boxes.Add(box);
+            }
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)

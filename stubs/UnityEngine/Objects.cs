@@ -117,7 +117,10 @@ namespace UnityEngine
             get
             {
                 foreach (GameObject o in PlayerLoop.scene)
-                    if (o.GetComponent<Camera>()) return o.GetComponent<Camera>();
+                {
+                    Camera camera = o.GetComponent<Camera>();
+                    if (camera) return camera;
+                }
                 return null;
             }
         }
