@@ -274,10 +274,10 @@ public partial class Ball : UnityEngine.MonoBehaviour
             UnityEngine.GUI.Label(new UnityEngine.Rect(w * 0.5f - logox - logostatus, h - logoy, logostatus, 150), string.Empty + pointsBlack, graphicStyle);
             UnityEngine.GUI.Label(new UnityEngine.Rect(w * 0.5f + logox, h - logoy, logostatus, 150), string.Empty + pointsWhite, graphicStyle);
             
-            if ((wonBlack > 0) || (wonWhite > 0))
+            if (((wonBlack > 0) || (wonWhite > 0)) && (counted > 0))
             {
                 // Averages points per game, for example totals 12 and 7 over 2 games show 6:3.5.
-                // Only reached once a game is won, which makes counted at least 1.
+                // Only reached once StartGame has filed a won game, which makes counted at least 1.
                 float lwa = (totalWhite * 1.0f) / (counted * 1.0f);
                 float lba = (totalBlack * 1.0f) / (counted * 1.0f);                
 
