@@ -103,26 +103,24 @@ public partial class Ball : UnityEngine.MonoBehaviour
     /// Restarts the menu timer before the status changes, so every status set here starts its own 2
     /// or 4 second display window.
     /// </summary>
-    public virtual void SetStatus(object newstatus)
+    public virtual void SetStatus(string newstatus)
     {
         startMenuPoint();
         PlaySoundObject("soundClick");
 
-        if (Equals(newstatus, "intro"))
+        if (newstatus == "intro")
         {
             newInput();
             logoObject.SetActiveRecursively(true);
         }
 
-        if (Equals(newstatus, "newgame"))
+        if (newstatus == "newgame")
         {
             newInput();
             logoObject.SetActiveRecursively(false);
         }
 
-        // Throws InvalidCastException if anything other than a string is passed, after the sounds
-        // and logo changes above have already run.
-        this.statusGame = (string)newstatus;
+        this.statusGame = newstatus;
     }
 
     public virtual void newInput()
@@ -185,9 +183,9 @@ public partial class Ball : UnityEngine.MonoBehaviour
     /// 0 means the ball reached dieBlack and the right player scores; 1 means dieWhite and the left
     /// player scores. Any other value only checks for a win and resets the ball.
     /// </summary>
-    public virtual void BallDied(object intType)
+    public virtual void BallDied(int dieType)
     {
-        if (Equals(intType, 0))
+        if (dieType == 0)
         {
             // level goes on from 9 to 0, as OnGUI's logos and getLevelDescription cover 0 to 9.
             level = (level + 1) % 10;
@@ -197,7 +195,7 @@ public partial class Ball : UnityEngine.MonoBehaviour
             statusGame = "nextlevel";
         }
 
-        if (Equals(intType, 1))
+        if (dieType == 1)
         {
             level = (level + 1) % 10;
             pointsBlack++;
