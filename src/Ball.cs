@@ -166,16 +166,13 @@ public partial class Ball : UnityEngine.MonoBehaviour
 
     public virtual void LevelSetUp()
     {
-        float y;
         UnityEngine.Vector3 temp;
 
-        y = paddleSize;		
         temp = paddleObjectA.transform.localScale;
-        temp.y = y;
+        temp.y = paddleSize;
         paddleObjectA.transform.localScale = temp;
-        y = paddleSize * paddleSizeFactor;
         temp = paddleObjectB.transform.localScale;
-        temp.y = y;
+        temp.y = paddleSize * paddleSizeFactor;
         paddleObjectB.transform.localScale = temp;     
     }
 
@@ -236,12 +233,9 @@ public partial class Ball : UnityEngine.MonoBehaviour
             string text = "THE BEST ALWAYS WIN!";
             if (statusGame == "introwait")
             {
-                string more = string.Empty;
-                more = "\nCLICK TO PLAY THIS GAME-ART-PROJECT.";
-                text += more;
+                text += "\nCLICK TO PLAY THIS GAME-ART-PROJECT.";
             }
             
-            cw = 500;
             // Blinks at 2 Hz: visible in the first half of every second since the last input.
             if (UnityEngine.Mathf.FloorToInt(timeSinceLastInput() * 2) % 2 == 0)
             UnityEngine.GUI.Label(new UnityEngine.Rect(w * 0.5f - cw, h - UnityEngine.Screen.height * 0.08f, cw * 2, 50), text, graphicStyleMiddle);            
@@ -443,44 +437,36 @@ public partial class Ball : UnityEngine.MonoBehaviour
         float t = 16.75f;
         if (paddleObjectA.transform.position.y > t)
         {
-            float y;
             UnityEngine.Vector3 temp;
 
-            y = t;
             temp = paddleObjectA.transform.position;
-            temp.y = y;
+            temp.y = t;
             paddleObjectA.transform.position = temp;
         }
         if (paddleObjectB.transform.position.y > t)
         {
-            float y;
             UnityEngine.Vector3 temp;
 
-            y = t;
             temp = paddleObjectB.transform.position;
-            temp.y = y;
+            temp.y = t;
             paddleObjectB.transform.position = temp;
         }	
 
 		t = - 16.75f;
 		if (paddleObjectA.transform.position.y < t)
 		{
-            float y;
             UnityEngine.Vector3 temp;			
 			
-			y = t;
 			temp = paddleObjectA.transform.position;
-			temp.y = y;
+			temp.y = t;
 			paddleObjectA.transform.position = temp;		  	        
 		}
 		if (paddleObjectB.transform.position.y < t)
 		{
-            float y;
             UnityEngine.Vector3 temp;			
 			
-			y = t;
 			temp = paddleObjectB.transform.position;
-			temp.y = y;
+			temp.y = t;
 			paddleObjectB.transform.position = temp;		  	        
 		}
 

@@ -72,8 +72,7 @@ public class PaddleA : UnityEngine.MonoBehaviour
             UnityEngine.MonoBehaviour.print("go on");
             
             float bottomTolerance = 30f;            
-            bool returnValue = ((up) && (vec3.y < py)) || ((!up) && (vec3.y - bottomTolerance > py)); 
-            return returnValue;       
+            return ((up) && (vec3.y < py)) || ((!up) && (vec3.y - bottomTolerance > py));
         }
         return false;
     }
