@@ -270,11 +270,11 @@ public partial class Ball : UnityEngine.MonoBehaviour
             {
                 // Averages points per game, for example totals 12 and 7 over 2 games show 6:3.5.
                 // Only reached once StartGame has filed a won game, which makes counted at least 1.
-                float lwa = (totalWhite * 1.0f) / (counted * 1.0f);
-                float lba = (totalBlack * 1.0f) / (counted * 1.0f);                
+                float averageWhite = (totalWhite * 1.0f) / (counted * 1.0f);
+                float averageBlack = (totalBlack * 1.0f) / (counted * 1.0f);                
 
                 // Left value first, matching pointsBlack shown on the left.
-                string overAll = "...................\n" + wonBlack + ":" + wonWhite + "  (" + lba + ":" + lwa + ")";                
+                string overAll = "...................\n" + wonBlack + ":" + wonWhite + "  (" + averageBlack + ":" + averageWhite + ")";                
                 UnityEngine.GUI.Label(new UnityEngine.Rect(w * 0.5f + addLogotext, h - UnityEngine.Screen.height * 0.15f, 300, 50), string.Empty + overAll, graphicStyleHistory);                
             }
             
@@ -617,31 +617,31 @@ public partial class Ball : UnityEngine.MonoBehaviour
             PlaySoundObject("soundPadBlack");
         }
 
-        float scaleDif = paddleObjectA.transform.localScale.y;
+        float paddleHeight = paddleObjectA.transform.localScale.y;
         if (whiteFlag == 0)
-            scaleDif = paddleObjectB.transform.localScale.y;
+            paddleHeight = paddleObjectB.transform.localScale.y;
         
         float posDifAbs = UnityEngine.Mathf.Abs(posDif);
-        float id = 0.2f;
+        float steepening = 0.2f;
 
         // For a scale of 3 the neutral band is ±0.9. Both signs of posDif push the same way, so
         // only the distance matters, not the side that was hit.
-        if (posDifAbs > scaleDif * 0.3f)
+        if (posDifAbs > paddleHeight * 0.3f)
         {
             if (posDif < 0)
             {
                 if (direction.y < 0)
-                    direction.y = direction.y - id;
+                    direction.y = direction.y - steepening;
                 else
-                    direction.y = direction.y + id;
+                    direction.y = direction.y + steepening;
             }
 
             if (posDif > 0)
             {
                 if (direction.y < 0)
-                    direction.y = direction.y - id;
+                    direction.y = direction.y - steepening;
                 else
-                    direction.y = direction.y + id;
+                    direction.y = direction.y + steepening;
             }
         }
     }

@@ -27,12 +27,12 @@ public class PaddleA : UnityEngine.MonoBehaviour
         bool paddleWhiteDown = false;
         if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer)
         {
-            foreach (UnityEngine.Touch ua in UnityEngine.Input.touches)
+            foreach (UnityEngine.Touch touch in UnityEngine.Input.touches)
             {
                 // A touch can count as up and down at once only if it fulfils both tests, which
                 // the 30 pixel gap in CheckClickAtUp prevents.
-                if (this.CheckClickAtUp(ua.position.x, ua.position.y, true)) paddleWhiteUp = true;
-                if (this.CheckClickAtUp(ua.position.x, ua.position.y, false)) paddleWhiteDown = true;
+                if (this.CheckClickAtUp(touch.position.x, touch.position.y, true)) paddleWhiteUp = true;
+                if (this.CheckClickAtUp(touch.position.x, touch.position.y, false)) paddleWhiteDown = true;
             }
         }
 
@@ -66,13 +66,13 @@ public class PaddleA : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual bool CheckClickAtUp(float px, float py, bool up)
     {
-        UnityEngine.Vector3 vec3 = UnityEngine.Camera.main.WorldToScreenPoint(transform.position);                 
-        if ( vec3.x + 20 > px )
+        UnityEngine.Vector3 screenPosition = UnityEngine.Camera.main.WorldToScreenPoint(transform.position);                 
+        if ( screenPosition.x + 20 > px )
         {
             UnityEngine.MonoBehaviour.print("go on");
             
             float bottomTolerance = 30f;            
-            return ((up) && (vec3.y < py)) || ((!up) && (vec3.y - bottomTolerance > py));
+            return ((up) && (screenPosition.y < py)) || ((!up) && (screenPosition.y - bottomTolerance > py));
         }
         return false;
     }

@@ -43,9 +43,9 @@ public class PaddleB : UnityEngine.MonoBehaviour
 
         if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer)
         {
-	        foreach( UnityEngine.Touch ua in UnityEngine.Input.touches)
+	        foreach( UnityEngine.Touch touch in UnityEngine.Input.touches)
         	{
-                this.DoClickAt(ua.position.x, ua.position.y);
+                this.DoClickAt(touch.position.x, touch.position.y);
             }
         }
     }
@@ -57,14 +57,14 @@ public class PaddleB : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void DoClickAt(float px, float py)
     {
-        UnityEngine.Vector3 vec3 = UnityEngine.Camera.main.WorldToScreenPoint(transform.position);                 
-        if ( vec3.x - 20 < px )
+        UnityEngine.Vector3 screenPosition = UnityEngine.Camera.main.WorldToScreenPoint(transform.position);                 
+        if ( screenPosition.x - 20 < px )
         {
             float bottomTolerance = 30f;
             float y;
             UnityEngine.Vector3 position;
 
-            if (vec3.y < py)
+            if (screenPosition.y < py)
             {
                 y = transform.position.y + paddleSpeed;
                 position = transform.position;
@@ -72,7 +72,7 @@ public class PaddleB : UnityEngine.MonoBehaviour
                 transform.position = position;
             }
 
-            if (vec3.y - bottomTolerance > py)
+            if (screenPosition.y - bottomTolerance > py)
             {
                 y = transform.position.y - paddleSpeed;
                 position = transform.position;
