@@ -266,7 +266,7 @@ public partial class Ball : UnityEngine.MonoBehaviour
             UnityEngine.GUI.Label(new UnityEngine.Rect(w * 0.5f - logox - logostatus, h - logoy, logostatus, 150), string.Empty + pointsBlack, graphicStyle);
             UnityEngine.GUI.Label(new UnityEngine.Rect(w * 0.5f + logox, h - logoy, logostatus, 150), string.Empty + pointsWhite, graphicStyle);
             
-            if (((wonBlack > 0) || (wonWhite > 0)) && (counted > 0))
+            if (counted > 0)
             {
                 // Averages points per game, for example totals 12 and 7 over 2 games show 6:3.5.
                 // Only reached once StartGame has filed a won game, which makes counted at least 1.
